@@ -185,7 +185,7 @@ public class GamePlay_Scr : MonoBehaviour
 
         // Assumes StopGame just filled total_game_time. That value becomes the carry-over.
         item3_game_time = total_game_time;
-        first_game_time = GlobalVars.GetCurrentMilliseconds() / 1000;
+        first_game_time = (long)(GlobalVars.GetCurrentMilliseconds() / 1000);
         total_game_time = 0;
 
         GlobalVars.GAME_STATUS = 1;
@@ -212,7 +212,7 @@ public class GamePlay_Scr : MonoBehaviour
         press_sound_cnt1 = 0;
         press_sound_cnt2 = 0;
 
-        first_game_time = GlobalVars.GetCurrentMilliseconds() / 1000;
+        first_game_time = (long)(GlobalVars.GetCurrentMilliseconds() / 1000);
         total_game_time = 0;
         item3_game_time = 0;
 
@@ -800,7 +800,7 @@ public class GamePlay_Scr : MonoBehaviour
         }
 
         // Whole seconds of this run, plus the seconds carried over from before an item3 restart.
-        total_game_time = GlobalVars.GetCurrentMilliseconds() / 1000 - first_game_time + item3_game_time;
+        total_game_time = (long)(GlobalVars.GetCurrentMilliseconds() / 1000) - first_game_time + item3_game_time;
 
         score = score_cnt / 5;
 
@@ -828,7 +828,7 @@ public class GamePlay_Scr : MonoBehaviour
             this.Game_Play_Sound[1].GetComponent<AudioSource>().Stop();
         }
 
-        total_game_time = GlobalVars.GetCurrentMilliseconds() / 1000 - first_game_time + item3_game_time;
+        total_game_time = (long)(GlobalVars.GetCurrentMilliseconds() / 1000) - first_game_time + item3_game_time;
 
         score = score_cnt / 5;
 

@@ -18,7 +18,7 @@ public class Popup_Menu_Scr : MonoBehaviour {
 				if(GameMain_Scr.instance.game_prize_value == GameMain_Scr.instance.hack_prevent_prize_value25 * 4f)
 				{
 					GameMain_Scr.instance.User_Bronze_Medal_Reward();
-					GameMain_Scr.instance.Zenverio_Sound_On(4);
+					GameMain_Scr.instance.Nmart_Sound_On(4);
 					GameMain_Scr.instance.ShowToast_Text("동메달 " + GameMain_Scr.instance.game_prize_value + "개을 얻었습니다.");					
 					// Zeroing all three values, then disabling and relabelling the button, keeps a
 					// second click from claiming again.
