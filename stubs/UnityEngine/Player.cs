@@ -205,15 +205,23 @@ namespace UnityEngine
 			foreach (Transform t in go.transform.children) MarkDestroyed(t.gameObject);
 		}
 
-		/// <summary>The object at a path that starts at a root, as show prints it.</summary>
+		/// <summary>The object at a path that starts at a root, as show prints it ("Name#2" is the third
+		/// child of that name).</summary>
 		public static GameObject Find(string path)
 		{
 			string[] parts = path.Split('/');
 			GameObject root = roots.FirstOrDefault(r => !r.destroyed && r.name == parts[0]);
 			if (root == null) return null;
-			if (parts.Length == 1) return root;
-			Transform t = root.transform.Find(string.Join("/", parts.Skip(1)));
-			return t == null ? null : t.gameObject;
+			Transform t = root.transform;
+			foreach (string part in parts.Skip(1))
+			{
+				int hash = part.LastIndexOf('#');
+				string name = hash < 0 ? part : part.Substring(0, hash);
+				int nth = hash < 0 ? 0 : int.Parse(part.Substring(hash + 1));
+				t = t.children.Where(c => !c.gameObject.destroyed && c.gameObject.name == name).Skip(nth).FirstOrDefault();
+				if (t == null) return null;
+			}
+			return t.gameObject;
 		}
 
 		/// <summary>Carries out one typed line; false once the player has quit.</summary>
@@ -289,6 +297,8 @@ namespace UnityEngine
 			GameObject go = t.gameObject;
 			if (go.destroyed || !go.activeSelf) return;
 			sb.Append(' ', depth * 2).Append(go.name);
+			int nth = t.parent == null ? 0 : t.parent.children.TakeWhile(c => c != t).Count(c => !c.gameObject.destroyed && c.gameObject.name == go.name);
+			if (nth > 0) sb.Append('#').Append(nth);
 			foreach (Component c in go.components)
 			{
 				if (c is UILabel label && label.enabled) sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
