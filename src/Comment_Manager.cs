@@ -70,9 +70,9 @@ public class Comment_Manager : MonoBehaviour {
 
 	/// <summary>
 	/// The name must match the string used by the row view, because the row view reaches it by
-	/// reflection. Rows from this manager look for Comment_On_Accept instead.
+	/// reflection.
 	/// </summary>
-	void ComuList_On_Accept(int index)
+	void Comment_On_Accept(int index)
 	{
 		if (index < 0 || m_ListContentsData.Count <= index) {
 			return;

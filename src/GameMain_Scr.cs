@@ -999,6 +999,12 @@ public class GameMain_Scr : MonoBehaviour {
 		yield return new WaitForSeconds(0.1f);
 		
 		EtceteraAndroid.texturefile_make( GlobalVars.Gupload_pic_path );
+
+		// The profile picture is sent once its file is made; the community upload stops here.
+		if(!GameHttpResult_Scr.instance.world_pic_upload_type) {
+			HideProgress_Dialog();
+			GameHttpResult_Scr.instance.Rank_Center_Profile_Pic_Http(true);
+		}
 	}
 		
 	void OnApplicationPause(bool pauseStatus)

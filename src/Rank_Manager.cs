@@ -60,4 +60,29 @@ public class Rank_Manager : MonoBehaviour {
         contents.index = index;
         contents.obj.GetComponent<GeneralContents>().Initialize(this, index, m_ListContentsData[index]);
     }
+
+    /// <summary>
+    /// Opens the picture popup with the tapped player's full-size picture, as Best_On_Accept does
+    /// for the best list.
+    /// </summary>
+    void Rank_On_Accept(int index)
+    {
+        if ((index < 0) || (m_ListContentsData.Count <= index))
+        {
+            return;
+        }
+
+        GameMgr.instance.Popup_Picture_Open();
+
+        string imageName = GlobalVars.Gworld_rank_List[index].p_image;
+
+        if (imageName != string.Empty && imageName != null)
+        {
+            StartCoroutine(GameMgr.instance.Popup_GetTexture(GlobalVars.Gweburl_upload_url + imageName, Popup_Pic_Load_Scr.instance.Popup_LoadImage));
+        }
+        else
+        {
+            StartCoroutine(GameMgr.instance.Popup_GetTexture(GlobalVars.Gweburl + "world_pic.png", Popup_Pic_Load_Scr.instance.Popup_LoadImage));
+        }
+    }
 }
