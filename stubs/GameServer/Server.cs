@@ -30,7 +30,7 @@ namespace GameServer
 
 	public class Server : IDisposable
 	{
-		class User { public string device, nick, gameType, deviceType, image = ""; public bool hack; }
+		class User { public string device, nick, gameType, deviceType, image = ""; }
 		class Score { public string device; public int score; public string date; public string Month { get { return date.Substring(0, 6); } } }
 
 		public const string Root = "/game/game_smc/";
@@ -144,7 +144,7 @@ namespace GameServer
 			{
 				{ "p_device_id", device }, { "p_nick", user.nick }, { "p_best_score", best == null ? "0" : best.score.ToString() },
 				{ "p_best_date", best == null ? "" : best.date }, { "p_image", user.image }, { "p_image_small", user.image },
-				{ "p_game_type", user.gameType }, { "p_device_type", user.deviceType }, { "p_hack_user", user.hack ? "1" : "0" },
+				{ "p_game_type", user.gameType }, { "p_device_type", user.deviceType }, { "p_hack_user", "0" },
 			};
 			answer["p_scoredate"] = ThisMonth + "01";
 			answer["p_news"] = settings.news;
@@ -200,7 +200,7 @@ namespace GameServer
 			return new Dictionary<string, string>
 			{
 				{ "p_score", s.score.ToString() }, { "p_device_type", u.deviceType }, { "p_nick", u.nick }, { "p_image", u.image },
-				{ "p_image_small", u.image }, { "p_hack_user", u.hack ? "1" : "0" }, { "p_rank", (index + 1).ToString() },
+				{ "p_image_small", u.image }, { "p_hack_user", "0" }, { "p_rank", (index + 1).ToString() },
 				{ "p_update_date", s.date.Substring(0, 4) + "." + s.date.Substring(4, 2) + "." + s.date.Substring(6, 2) },
 			};
 		}
