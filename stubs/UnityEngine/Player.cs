@@ -278,6 +278,7 @@ namespace UnityEngine
 		/// <summary>What a tap does: press, release, then OnClick, which runs a UIButton's onClick.</summary>
 		public static void Click(string path)
 		{
+			if (Require(path) == null) return;
 			Message(path, "OnPress", true);
 			Message(path, "OnPress", false);
 			Message(path, "OnClick", null);
