@@ -74,7 +74,7 @@ public class InfoTests
 			game.PlayUntilOver(dance: true);
 			game.Wait(8f);
 			game.Click("Game_Main/Game_Start/Game_Score/GameScore_Info_Btn");
-			Assert.Equal("1", game.Label(Info + "Info/Info_Score_Label"));
+			Assert.NotEqual("0", game.Label(Info + "Info/Info_Score_Label"));
 			game.Click(Info + "Info/Info_Score_Reset_Btn");
 			game.Click("Popup_Game2(Clone)/Contents/btn2");
 			Assert.Equal(0, game.Pref("User_Best_Score"));

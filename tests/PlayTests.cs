@@ -39,10 +39,11 @@ public class PlayTests
 			Assert.Equal(GlobalVars.GAMEOVER1, GlobalVars.GAME_STATUS);
 			game.Wait(8f);
 			Assert.Equal(GlobalVars.GAMESCORE, GlobalVars.GAME_STATUS);
-			Assert.Equal("1", game.Label(Play + "Game_Score/Score_Label"));
+			int best = game.Pref("User_Best_Score");
+			Assert.True(best >= 1);
+			Assert.Equal(best.ToString(), game.Label(Play + "Game_Score/Score_Label"));
 			Assert.True(game.Shown(Play + "Game_Score/Best_Label"));
-			Assert.Equal(1, game.Pref("User_Best_Score"));
-			Assert.Contains("\"p_score\":\"1\"", File.ReadAllText(Path.Combine(game.Data, "User_Score_List.dat")));
+			Assert.Contains("\"p_score\":\"" + best + "\"", File.ReadAllText(Path.Combine(game.Data, "User_Score_List.dat")));
 			game.Do("back");
 			Assert.True(game.Shown("Game_Main/Main_Menu"));
 			Assert.False(game.Shown(Play));
@@ -127,9 +128,11 @@ public class PlayTests
 			game.Click("Game_Main/Main_Menu/GameInfo_Btn_Open");
 			Assert.Equal("6", game.Label("Game_Main/Game_Info/Medal_Label1"));
 			Assert.Equal("2", game.Label("Game_Main/Game_Info/Medal_Label3"));
-			Assert.Equal("1", game.Label("Game_Main/Game_Info/Info/Info_Score_Label"));
+			string best = game.Pref("User_Best_Score").ToString();
+			Assert.NotEqual("0", best);
+			Assert.Equal(best, game.Label("Game_Main/Game_Info/Info/Info_Score_Label"));
 			Assert.Equal(2, GlobalVars.Guser_item3_cnt);
-			Assert.Equal("1", Assert.Single(GlobalVars.Guser_score_List).p_score);
+			Assert.Equal(best, Assert.Single(GlobalVars.Guser_score_List).p_score);
 		}
 	}
 

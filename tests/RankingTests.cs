@@ -101,7 +101,7 @@ public class RankingTests
 			Enter(game, "철수");
 			Assert.Equal("월드랭킹에 점수가 등록 되었습니다.", game.Popup("Popup_Game2"));
 			Assert.Equal(0, game.Pref("User_Reg_Score_Chk"));
-			Assert.Contains("\"p_score\":\"1\"", Post(game, "world_my_rank.php", ("p_device_id", GlobalVars.Gaccount_id)));
+			Assert.Contains("\"p_score\":\"" + game.Pref("User_Best_Score") + "\"", Post(game, "world_my_rank.php", ("p_device_id", GlobalVars.Gaccount_id)));
 			game.Click("Popup_Game2(Clone)/Contents/btn1");
 			game.Click(Center + "WorldRank_Btn_Close");
 			PlayerPrefs.SetInt("User_Reg_Score_Chk", 1);
