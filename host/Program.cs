@@ -19,6 +19,11 @@ public static class Program
 					break;
 				case "--data": Player.DataFolder = Path.GetFullPath(args[i + 1]); break;
 				case "--album": Player.AlbumPicture = Path.GetFullPath(args[i + 1]); break;
+				case "--screen":
+					string[] size = args[i + 1].Split('x');
+					Player.ScreenWidth = int.Parse(size[0]);
+					Player.ScreenHeight = int.Parse(size[1]);
+					break;
 				case "--view": view = args[i + 1]; break;
 				default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
 			}

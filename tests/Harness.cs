@@ -18,8 +18,9 @@ public sealed class Game : IDisposable
 	public GameServer.Server Server;
 	readonly int port = GameServer.Server.FreePort();
 
-	public Game(bool server = false, string view = null)
+	public Game(bool server = false, string view = null, int screenHeight = 720)
 	{
+		Player.ScreenHeight = screenHeight;
 		if (server) StartServer();
 		Start(view);
 	}

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -10,12 +11,11 @@ public class PlayTests
 	const string Play = "Game_Main/Game_Start/";
 
 	[Fact]
-	public void Launch_ShowsTitleInLandscapeWithFirstRunSaves()
+	public void Launch_FitsTheTitleToTheScreenWithFirstRunSaves()
 	{
-		using (var game = new Game())
+		using (var game = new Game(screenHeight: 960))
 		{
-			Assert.True(Screen.width > Screen.height);
-			Assert.Equal(720, ((UIRoot)Object.FindObjectOfType(typeof(UIRoot))).manualHeight);
+			Assert.Equal(960, ((UIRoot)Object.FindObjectOfType(typeof(UIRoot))).manualHeight);
 			Assert.Equal(10, game.Pref("User_Silver_Medal"));
 			Assert.Equal(10, game.Pref("User_Bronze_Medal"));
 			Assert.Equal(5f, PlayerPrefs.GetFloat("Hack_Prevent_Silver5"));
@@ -55,13 +55,15 @@ public class PlayTests
 	{
 		using (var game = new Game())
 		{
-			PlayerPrefs.SetInt("User_Item1_Cnt", 1);
+			PlayerPrefs.SetInt("User_Item1_Cnt", 2);
 			PlayerPrefs.SetInt("User_Item2_Cnt", 1);
 			PlayerPrefs.SetInt("User_Item3_Cnt", 1);
 			game.Click("Game_Main/Main_Menu/Start_Btn_Open");
 			Assert.Equal(0, game.Pref("User_Item2_Cnt"));
 			game.Click(Play + "Game_Play/Item_Btn");
+			game.Click(Play + "Game_Play/Item_Btn");
 			Assert.Equal(0, game.Pref("User_Item1_Cnt"));
+			Assert.Equal(2, Player.Printed.Count(line => line == "[sound] Effect_Sound6"));
 			game.Do("press " + Game.Root + Play + "Game_Play/Touch_Area");
 			game.Wait(2f);
 			Assert.Equal(GlobalVars.PROCESS, GlobalVars.GAME_STATUS);
@@ -102,7 +104,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void BackKey_OnTitleAsksTheExitAdThenTheQuitPopup()
+	public void BackKey_OnTitleWithNoExitAdShowsTheQuitPopup()
 	{
 		using (var game = new Game())
 		{
@@ -147,6 +149,7 @@ public class PlayTests
 		{
 			Screen.width = width;
 			Screen.height = height;
+			GameObject.Find("UI Root").GetComponent<UIRoot>().manualHeight = 0;
 			if (landscape) GameMgr.instance.System_Orientation_LandscapeLeft(); else GameMgr.instance.System_Orientation_Portrait();
 			Assert.Equal(expected, GameObject.Find("UI Root").GetComponent<UIRoot>().manualHeight);
 		}

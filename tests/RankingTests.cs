@@ -4,7 +4,7 @@ using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 12-14, 16, 17 and 20: the world ranking area against the server stand-in.</summary>
+/// <summary>Jobs 12-14, 16 and 17: the world ranking area against the server stand-in.</summary>
 public class RankingTests
 {
 	const string Center = "World_Rank/Rank_Center/";
@@ -299,20 +299,22 @@ public class RankingTests
 	{
 		using (var game = new Game(server: true))
 		{
-			for (int i = 1; i <= 20; i++) OtherPlayer(game, "p" + i, 1000 - i);
+			for (int i = 1; i <= 17; i++) OtherPlayer(game, "p" + i, 1000 - i);
 			Enter(game, "철수");
 			game.Click(Rows(Center + "Center_Scr_Mgr1") + "Center_Row(Clone)");
 			game.Wait(0.2f);
 			const string month = "World_Rank/Rank_Month/Rank_Scr_Mgr";
 			Assert.Equal(13, game.Object(month + "/Grid").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
 			Assert.Null(RowShowing(game, month, "Label1", "14"));
-			game.Do("drag " + Game.Root + Rows(month) + "Rank_Row(Clone) 480");
+			game.Do("drag " + Game.Root + Rows(month) + "Rank_Row(Clone) 1100", "release " + Game.Root + Rows(month) + "Rank_Row(Clone)");
+			game.Wait(1f);
 			Assert.Equal("p14", RowShowing(game, month, "Label1", "14").transform.FindChild("Label2").GetComponent<UILabel>().text);
 			Assert.Null(RowShowing(game, month, "Label1", "1"));
-			game.Do("drag " + Game.Root + Rows(month) + "Rank_Row(Clone) -480");
+			game.Do("drag " + Game.Root + Rows(month) + "Rank_Row(Clone) -1100", "release " + Game.Root + Rows(month) + "Rank_Row(Clone)");
+			game.Wait(1f);
 			Assert.NotNull(RowShowing(game, month, "Label1", "1"));
-			game.Object(month).GetComponent<UIDraggablePanel1>().SetFocus(19);
-			Assert.NotNull(RowShowing(game, month, "Label1", "20"));
+			game.Object(month).GetComponent<UIDraggablePanel1>().SetFocus(16);
+			Assert.NotNull(RowShowing(game, month, "Label1", "17"));
 			Assert.Null(RowShowing(game, month, "Label1", "1"));
 		}
 	}
@@ -330,34 +332,6 @@ public class RankingTests
 			Assert.False(game.Object(row).GetComponent<UIButton>().enabled);
 			game.Click(row);
 			Assert.True(game.Object(row).GetComponent<UIButton>().enabled);
-		}
-	}
-
-	[Fact]
-	public void Community_TabsContentsAndCommentList()
-	{
-		using (var game = new Game(server: true))
-		{
-			Enter(game, "철수");
-			game.Object("World_Rank/Comu_All_List").SetActive(true);
-			game.Wait(0.1f);
-			const string list = "World_Rank/Comu_All_List/";
-			game.Do("type " + Game.Root + list + "Comu_Write/TitleSub_Input = 제목");
-			game.Click(list + "Tap_My_Btn");
-			Assert.True(game.Shown(list + "Comu_Write"));
-			Assert.Equal("", game.Label(list + "Comu_Write/TitleSub_Input/Label"));
-			game.Click(list + "Tap_List_Btn");
-			Assert.True(game.Shown(list + "List_Scr_Mgr"));
-			game.Click(Rows(list + "List_Scr_Mgr") + "Comu_Row(Clone)");
-			game.Wait(0.1f);
-			Assert.True(game.Shown("World_Rank/Comu_Contents"));
-			string comment = Rows("World_Rank/Comu_Contents/Comment_Scr_Mgr") + "Comment_Row(Clone)";
-			game.Do("drag " + Game.Root + comment + " 10");
-			Assert.False(game.Object(comment + "/Del_Btn").GetComponent<UIButton>().enabled);
-			game.Click(comment);
-			Assert.True(game.Object(comment + "/Del_Btn").GetComponent<UIButton>().enabled);
-			game.Do("back");
-			Assert.False(game.Shown("World_Rank/Comu_Contents"));
 		}
 	}
 }

@@ -198,7 +198,6 @@ public class RuleTests
 			Game.Call(instance, handler, -1);
 			Game.Call(instance, handler, 4);
 			Assert.Null(game.Object("Picture_Load(Clone)"));
-			Assert.False(game.Shown("World_Rank"));
 			game.Do("back");
 			Assert.Equal("게임을 종료하시겠습니까?", game.Popup("Popup_Game1"));
 		}

@@ -1,6 +1,7 @@
 // Stand-in for the device side of Unity: PlayerPrefs (kept in a file of the data folder and
 // written at each change), Application (Android, data paths inside the data folder, OpenURL and
-// Quit printed), Screen (1280x720, turned by orientation), Input (the back key) and SystemInfo.
+// Quit printed), Screen (the device's size, Player.ScreenWidth x ScreenHeight, turned by
+// orientation), Input (the back key) and SystemInfo.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,7 +1,7 @@
 // Stand-in for Unity's media and physics parts that src/ touches: Texture / Texture2D (name,
-// bytes, size read from a PNG or JPEG header), AudioClip (a named placeholder), AudioSource
-// (Play prints "[sound] <clip>"), BoxCollider2D (only its enabled flag), and the yield
-// instructions WaitForSeconds and WaitForEndOfFrame.
+// size read from a PNG or JPEG header), AudioClip (a named placeholder), AudioSource
+// (Play prints "[sound] <clip>"; one that does not loop ends by the next frame), BoxCollider2D
+// (only its enabled flag), and the yield instructions WaitForSeconds and WaitForEndOfFrame.
 namespace UnityEngine
 {
 	public class Texture : Object
@@ -11,12 +11,9 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public readonly byte[] bytes;
-
 		public Texture2D(string name, byte[] bytes)
 		{
 			this.name = name;
-			this.bytes = bytes;
 			if (bytes.Length >= 24 && bytes[0] == 0x89 && bytes[1] == (byte)'P')
 			{
 				width = Big(bytes, 16); height = Big(bytes, 20);
@@ -45,11 +42,14 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop, mute;
-		public bool isPlaying { get; private set; }
+		bool playing;
+		int playedFrame;
+		/// <summary>There are no clip lengths here: a source that does not loop stops by the next frame.</summary>
+		public bool isPlaying { get { return playing && (loop || Player.frameCount == playedFrame); } }
 
-		public void Play() { isPlaying = true; Player.Print("[sound] " + (clip == null ? "none" : clip.name)); }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
+		public void Play() { playing = true; playedFrame = Player.frameCount; Player.Print("[sound] " + (clip == null ? "none" : clip.name)); }
+		public void Stop() { playing = false; }
+		public void Pause() { playing = false; }
 	}
 
 	public class BoxCollider2D : Behaviour { }

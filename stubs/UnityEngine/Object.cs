@@ -187,14 +187,6 @@ namespace UnityEngine
 
 		public Transform FindChild(string childName) { return children.FirstOrDefault(c => !c.gameObject.destroyed && c.gameObject.name == childName); }
 
-		public Transform Find(string path)
-		{
-			Transform t = this;
-			foreach (string part in path.Split('/'))
-				if ((t = t.FindChild(part)) == null) return null;
-			return t;
-		}
-
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 }

@@ -14,7 +14,7 @@ namespace UnityEngine
 	public class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal object waitFor;
 		internal bool done;
 		internal int frame;
@@ -35,6 +35,8 @@ namespace UnityEngine
 		public static string DataFolder = Path.Combine(Path.GetTempPath(), "game-data");
 		/// <summary>The picture that the album chooser hands back; null when the user cancels.</summary>
 		public static string AlbumPicture;
+		/// <summary>The device's screen, its natural landscape size.</summary>
+		public static int ScreenWidth = 1280, ScreenHeight = 720;
 		public static bool QuitRequested;
 		/// <summary>Every line printed so far (toasts, alerts, sounds, banners, ...).</summary>
 		public static readonly List<string> Printed = new List<string>();
@@ -51,7 +53,7 @@ namespace UnityEngine
 			roots.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear();
 			time = 0f; escapeUp = false; QuitRequested = false; Printed.Clear();
 			PlayerPrefs.Load();
-			Screen.width = 1280; Screen.height = 720;
+			Screen.width = ScreenWidth; Screen.height = ScreenHeight;
 		}
 
 		/// <summary>Loads a view file as the scene and wakes it.</summary>
@@ -106,8 +108,7 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = owner };
-			co.stack.Push(routine);
+			var co = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(co);
 			Step(co);
 			return co;
@@ -119,7 +120,6 @@ namespace UnityEngine
 			{
 				case WaitForEndOfFrame _: return endOfFrame;
 				case WaitForSeconds w: return !endOfFrame && time >= w.until;
-				case Coroutine inner: return !endOfFrame && inner.done;
 				default: return !endOfFrame && co.frame < frameCount;
 			}
 		}
@@ -128,12 +128,9 @@ namespace UnityEngine
 		{
 			co.waitFor = null;
 			co.frame = frameCount;
-			while (co.stack.Count > 0)
+			if (co.routine.MoveNext())
 			{
-				IEnumerator e = co.stack.Peek();
-				if (!e.MoveNext()) { co.stack.Pop(); continue; }
-				object y = e.Current;
-				if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
+				object y = co.routine.Current;
 				if (y is WaitForSeconds w) w.until = time + w.seconds;
 				co.waitFor = y;
 				return;
@@ -238,9 +235,17 @@ namespace UnityEngine
 				case "press": Message(rest, "OnPress", true); Frame(); break;
 				case "release": Message(rest, "OnPress", false); Frame(); break;
 				case "drag":
+					// A finger's drag reaches the game as steps of at most one row (80), a frame each.
 					int cut = rest.LastIndexOf(' ');
-					Message(rest.Substring(0, cut), "OnDrag", new Vector2(0f, float.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture)));
-					Frame();
+					float left = float.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture);
+					do
+					{
+						float step = Math.Max(-80f, Math.Min(80f, left));
+						Message(rest.Substring(0, cut), "OnDrag", new Vector2(0f, step));
+						Frame();
+						left -= step;
+					}
+					while (left != 0f);
 					break;
 				case "type":
 					int eq = rest.IndexOf(" = ");

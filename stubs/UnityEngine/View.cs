@@ -1,6 +1,6 @@
 // Stand-in for Unity's scenes and prefabs: a view is a plain text file, one object a line,
 // nesting by indent ("!" before a name marks it inactive), then "| Component field=value ...".
-// Values: numbers, "strings", enums, (x,y,z) vectors, [a,b] arrays, @path (an object of the same
+// Values: numbers, "strings", enums, (x,y,z,w) vectors, [a,b] arrays, @path (an object of the same
 // file, from its root; "." is the root), @path:Type.Method (a button's target), res:Name (a prefab
 // or picture under Resources) and clip:Name (a sound, by name only). Resources.Load reads them.
 using System;
@@ -128,7 +128,6 @@ namespace UnityEngine
 			if (parent != null) { go.transform.parent = parent.transform; Player.roots.Remove(go); }
 			foreach (var comp in node.components)
 			{
-				if (comp.Key == "Transform") continue;
 				if (!types.TryGetValue(comp.Key, out Type type)) throw new InvalidDataException("unknown component " + comp.Key + " on " + node.name);
 				var c = (Component)Activator.CreateInstance(type, true);
 				c.gameObject = go;
@@ -144,7 +143,7 @@ namespace UnityEngine
 			int index = 1;
 			foreach (var comp in node.components)
 			{
-				Component c = comp.Key == "Transform" ? go.transform : go.components[index++];
+				Component c = go.components[index++];
 				foreach (string setting in comp.Value)
 				{
 					int eq = setting.IndexOf('=');
@@ -199,13 +198,9 @@ namespace UnityEngine
 			if (type == typeof(string)) return text.Trim('"').Replace("\\n", "\n");
 			if (type == typeof(int)) return int.Parse(text, inv);
 			if (type == typeof(float)) return float.Parse(text, inv);
-			if (type == typeof(bool)) return bool.Parse(text);
 			if (type.IsEnum) return Enum.Parse(type, text);
 			float[] n = text.Trim('(', ')').Split(',').Select(s => float.Parse(s, inv)).ToArray();
-			if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
-			if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n[2]);
 			if (type == typeof(Vector4)) return new Vector4(n[0], n[1], n[2], n[3]);
-			if (type == typeof(Color)) return new Color(n[0], n[1], n[2], n[3]);
 			throw new InvalidDataException("cannot read " + text + " as " + type.Name);
 		}
 
