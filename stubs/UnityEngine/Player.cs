@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal object waitFor;
-		internal bool done;
 		internal int frame;
 	}
 
@@ -135,7 +134,6 @@ namespace UnityEngine
 				co.waitFor = y;
 				return;
 			}
-			co.done = true;
 			coroutines.Remove(co);
 		}
 
@@ -143,8 +141,7 @@ namespace UnityEngine
 		{
 			foreach (Coroutine co in coroutines.ToArray())
 			{
-				if (co.done) continue;
-				if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; coroutines.Remove(co); continue; }
+				if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { coroutines.Remove(co); continue; }
 				if (Ready(co, endOfFrame)) Step(co);
 			}
 		}
