@@ -200,11 +200,12 @@ public class GameHttpResult_Scr : MonoBehaviour
 
           PrefabRoot.transform.FindChild("World_Rank").FindChild("Rank_Center").FindChild("News_Label1").GetComponent<UILabel>().text = "서버와 연결되었습니다.";
 
-          // Both versions are compared as floats, so p_ver must hold a number such as "1.3". It is
-          // filled only from the key for device type 0 or 1, so the server must send that key.
+          // Both versions are compared as floats, p_ver read with a point as the decimal mark
+          // whatever the device's language. A p_ver that is missing or not a number offers no update.
           // Example: Ggame_ver 1.2 against "1.3" opens update popup 11 and skips the notice and
           // profile setup below, but Profile_Image_Load still runs afterwards.
-          if (GlobalVars.Ggame_ver < float.Parse(p_ver))
+          float server_ver;
+          if (float.TryParse(p_ver, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out server_ver) && GlobalVars.Ggame_ver < server_ver)
           {
             //버전업데이트 체크
             GlobalVars.Gpopup_num = 11;

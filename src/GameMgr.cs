@@ -713,11 +713,11 @@ public class GameMgr : MonoBehaviour {
                     requestCache.Remove(url);
             } while (request.error != null && retryTimes >= 0);
 
-			// The failure text also shows when the url was cached by another caller during the
-			// wait, not only after an error.
+			// The failure text shows only after an error; a url that another caller cached during
+			// the wait keeps that texture.
 			if (request.error == null && !imageCache.ContainsKey(url))
                 imageCache[url] = request.texture;
-            else 
+            else if (request.error != null)
 				temp_picture.transform.FindChild ("Contents").FindChild ("Label").GetComponent<UILabel> ().text =  "사진을 불러오지 못했습니다.";
         }
         if (callback != null) {

@@ -356,10 +356,12 @@ public class GamePlay_Scr : MonoBehaviour
             student_sprite_speed_cnt = 0;
 
             // Only the first tick of each press logs the ticks since the previous press began, so
-            // one hold counts as one segment. The array has room for 700 segments.
+            // one hold counts as one segment. The array starts with room for 700 segments and
+            // doubles before it is full, so StopGame's slot after the last one is always there.
             Hack_prevent_first_chk++;
             if (Hack_prevent_first_chk == 1)
             {
+                if (Hack_prevent_hit + 1 >= Hack_prevent_array.Length) Array.Resize(ref Hack_prevent_array, Hack_prevent_array.Length * 2);
                 Hack_prevent_array[Hack_prevent_hit++] = Hack_prevent_maxsum;
                 Hack_prevent_maxsum = 0;
             }

@@ -51,7 +51,7 @@ public class Popup_Pic_Choice_Scr : MonoBehaviour {
 			TweenPosition.Begin(PopupPrefeb.transform.FindChild("Contents").gameObject , 0.15f , vMovePos).onFinished.Add(new EventDelegate(this, "MoveEnd"));
 			// Disabled so the background cannot be clicked again while the popup slides out.
 			PopupPrefeb.transform.FindChild("BackGround").GetComponent<UIButton>().enabled = false;
-			TweenColor.Begin(PopupPrefeb.transform.FindChild("BackGround").gameObject , 0.15f , new Color(255.0f , 255.0f ,255.0f ,0.0f));
+			TweenColor.Begin(PopupPrefeb.transform.FindChild("BackGround").gameObject , 0.15f , new Color(1.0f , 1.0f ,1.0f ,0.0f));
 		}
 	}
 
@@ -66,7 +66,7 @@ public class Popup_Pic_Choice_Scr : MonoBehaviour {
 			MoveEnd_Cmd = 2;
 			TweenPosition.Begin(PopupPrefeb.transform.FindChild("Contents").gameObject , 0.15f , vMovePos).onFinished.Add(new EventDelegate(this, "MoveEnd"));
 			PopupPrefeb.transform.FindChild("BackGround").GetComponent<UIButton>().enabled = false;
-			TweenColor.Begin(PopupPrefeb.transform.FindChild("BackGround").gameObject , 0.15f , new Color(255.0f , 255.0f ,255.0f ,0.0f));
+			TweenColor.Begin(PopupPrefeb.transform.FindChild("BackGround").gameObject , 0.15f , new Color(1.0f , 1.0f ,1.0f ,0.0f));
 		}
 	}
 
@@ -81,7 +81,7 @@ public class Popup_Pic_Choice_Scr : MonoBehaviour {
 			MoveEnd_Cmd = 3;
 			TweenPosition.Begin(PopupPrefeb.transform.FindChild("Contents").gameObject , 0.15f , vMovePos).onFinished.Add(new EventDelegate(this, "MoveEnd"));
 			PopupPrefeb.transform.FindChild("BackGround").GetComponent<UIButton>().enabled = false;
-			TweenColor.Begin(PopupPrefeb.transform.FindChild("BackGround").gameObject , 0.15f , new Color(255.0f , 255.0f ,255.0f ,0.0f));
+			TweenColor.Begin(PopupPrefeb.transform.FindChild("BackGround").gameObject , 0.15f , new Color(1.0f , 1.0f ,1.0f ,0.0f));
 		}
 	}
 	// Scene Close
@@ -91,7 +91,7 @@ public class Popup_Pic_Choice_Scr : MonoBehaviour {
 		//  Scene Close Tween Active //
 		TweenPosition.Begin(PopupPrefeb.transform.FindChild("Contents").gameObject , 0.15f , vMovePos).onFinished.Add(new EventDelegate(this, "MoveEnd"));
 		PopupPrefeb.transform.FindChild("BackGround").GetComponent<UIButton>().enabled = false;
-		TweenColor.Begin(PopupPrefeb.transform.FindChild("BackGround").gameObject , 0.15f , new Color(255.0f , 255.0f ,255.0f ,0.0f));
+		TweenColor.Begin(PopupPrefeb.transform.FindChild("BackGround").gameObject , 0.15f , new Color(1.0f , 1.0f ,1.0f ,0.0f));
 	}
 
 	// Tween Move End //

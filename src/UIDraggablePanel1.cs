@@ -174,7 +174,7 @@ public class UIDraggablePanel1 : UIScrollView {
 
 		// Row count is the smaller of the item count and the view size plus spares, for example
 		// min(100, 10+4) = 14.
-		for( int i = 0 ; i < Mathf.Min(m_CountContents, m_ViewSize + m_CountRevision) ; i++)
+		for( int i = m_LinkedListContents.Count ; i < Mathf.Min(m_CountContents, m_ViewSize + m_CountRevision) ; i++)
 			AddLast();
 
 		SetBounds( m_CountContents);
@@ -263,7 +263,7 @@ public class UIDraggablePanel1 : UIScrollView {
 		}
 		else if( focus < m_PrevFocus)
 		{
-			int last = Mathf.Clamp( m_PrevFocus + m_ViewSize, m_LinkedListContents.Count-1, m_CountContents-1);
+			int last = Mathf.Clamp( focus + m_ViewSize, m_LinkedListContents.Count-1, m_CountContents-1);
 
 			if( null != LAST_ITEM && last != LAST_ITEM.index)
 			{
@@ -337,6 +337,10 @@ public class UIDraggablePanel1 : UIScrollView {
 			RefreshValueAll();
 		}
 
+		// Before the setup coroutine has run there are no dummies; it sets the bounds itself.
+		if( null == m_FirstDummy)
+			return;
+
 		mCalculatedBounds = true;
 		mBounds = CalculateRelativeWidgetBounds(mTrans, m_FirstDummy.transform, m_LastDummy.transform);
 
@@ -349,17 +353,20 @@ public class UIDraggablePanel1 : UIScrollView {
 	public void RefreshValueAll()
 	{
 		int index = 0;
-		
+		// Rows start no later than count minus rows, so a list that shrank below them ends on its
+		// last entry.
+		int first = Mathf.Min( FIRST_ITEM.index, m_CountContents - m_LinkedListContents.Count);
+
 		foreach( GridContents item in m_LinkedListContents)
 		{
 			// Rows past the end get index 0 and are not rebound.
-			if( m_CountContents <= FIRST_ITEM.index + index)
+			if( m_CountContents <= first + index)
 			{
 				item.index = 0;
 				continue;
 			}
 
-			m_delegateSetContents( item, FIRST_ITEM.index + index++);
+			m_delegateSetContents( item, first + index++);
 		}
 
 		UpdatePosition();
@@ -377,12 +384,11 @@ public class UIDraggablePanel1 : UIScrollView {
 		}
 		else if( m_CountContents > m_LinkedListContents.Count)
 		{
-			// Adds rows only while the count is below the pool size; a longer list keeps the pool
-			// it already has.
-			if( count < m_ViewSize + m_CountRevision)
+			// Adds rows until the pool holds the whole list or the view size plus spares.
+			if( m_LinkedListContents.Count < m_ViewSize + m_CountRevision)
 			{
 				// 아이템 확장
-				for( int i = m_CountContents - m_LinkedListContents.Count ; i > 0 ; i--)
+				for( int i = Mathf.Min(m_CountContents, m_ViewSize + m_CountRevision) - m_LinkedListContents.Count ; i > 0 ; i--)
 				{
 					AddLast();
 				}

@@ -159,7 +159,7 @@ public class UIDraggablePanel2 : UIScrollView {
 		yield return new WaitForEndOfFrame();
 
 		// Creates at most the view size plus spares, for example min(100, 11+4) = 15.
-		for( int i = 0 ; i < Mathf.Min(m_CountContents, m_ViewSize + m_CountRevision) ; i++)
+		for( int i = m_LinkedListContents.Count ; i < Mathf.Min(m_CountContents, m_ViewSize + m_CountRevision) ; i++)
 			AddLast();
 
 		SetBounds( m_CountContents);
@@ -243,7 +243,7 @@ public class UIDraggablePanel2 : UIScrollView {
 		}
 		else if( focus < m_PrevFocus)
 		{
-			int last = Mathf.Clamp( m_PrevFocus + m_ViewSize, m_LinkedListContents.Count-1, m_CountContents-1);
+			int last = Mathf.Clamp( focus + m_ViewSize, m_LinkedListContents.Count-1, m_CountContents-1);
 
 			if( null != LAST_ITEM && last != LAST_ITEM.index)
 			{
@@ -311,6 +311,10 @@ public class UIDraggablePanel2 : UIScrollView {
 			RefreshValueAll();
 		}
 
+		// Before the setup coroutine has run there are no dummies; it sets the bounds itself.
+		if( null == m_FirstDummy)
+			return;
+
 		mCalculatedBounds = true;
 		mBounds = CalculateRelativeWidgetBounds(mTrans, m_FirstDummy.transform, m_LastDummy.transform);
 
@@ -323,17 +327,20 @@ public class UIDraggablePanel2 : UIScrollView {
 	public void RefreshValueAll()
 	{
 		int index = 0;
-		
+		// Rows start no later than count minus rows, so a list that shrank below them ends on its
+		// last entry.
+		int first = Mathf.Min( FIRST_ITEM.index, m_CountContents - m_LinkedListContents.Count);
+
 		foreach( GridContents item in m_LinkedListContents)
 		{
 			// Rows past the end get index 0 and are not rebound.
-			if( m_CountContents <= FIRST_ITEM.index + index)
+			if( m_CountContents <= first + index)
 			{
 				item.index = 0;
 				continue;
 			}
 
-			m_delegateSetContents( item, FIRST_ITEM.index + index++);
+			m_delegateSetContents( item, first + index++);
 		}
 
 		UpdatePosition();
@@ -351,11 +358,11 @@ public class UIDraggablePanel2 : UIScrollView {
 		}
 		else if( m_CountContents > m_LinkedListContents.Count)
 		{
-			// Grows only when the whole list fits in the pool.
-			if( count < m_ViewSize + m_CountRevision)
+			// Adds rows until the pool holds the whole list or the view size plus spares.
+			if( m_LinkedListContents.Count < m_ViewSize + m_CountRevision)
 			{
 				// 아이템 확장
-				for( int i = m_CountContents - m_LinkedListContents.Count ; i > 0 ; i--)
+				for( int i = Mathf.Min(m_CountContents, m_ViewSize + m_CountRevision) - m_LinkedListContents.Count ; i > 0 ; i--)
 				{
 					AddLast();
 				}

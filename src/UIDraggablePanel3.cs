@@ -167,8 +167,9 @@ public class UIDraggablePanel3 : UIScrollView
 		// an empty pool.
 		yield return new WaitForEndOfFrame();
 
-		// Example: 100 entries and a view size of 20 give 24 rows; 10 entries give 10 rows.
-		for (int i = 0; i < Mathf.Min(m_CountContents, m_ViewSize + m_CountRevision); ++i)
+		// Example: 100 entries and a view size of 20 give 24 rows; 10 entries give 10 rows. Rows
+		// already there count, so a second Initialize in the same frame does not add a second pool.
+		for (int i = m_LinkedListContents.Count; i < Mathf.Min(m_CountContents, m_ViewSize + m_CountRevision); ++i)
 		{
 			AddLast();
 		}
@@ -249,7 +250,7 @@ public class UIDraggablePanel3 : UIScrollView
 		//정방향으로 움직일 때 처리 방식(밑에서 위로 올라갈때.)
 		else if(lFocus < m_PrevFocus)
 		{
-			int End = Mathf.Clamp(m_PrevFocus + m_ViewSize, m_LinkedListContents.Count - 1, m_CountContents - 1);
+			int End = Mathf.Clamp(lFocus + m_ViewSize, m_LinkedListContents.Count - 1, m_CountContents - 1);
 			
 			if(LAST_ITEM != null && End != LAST_ITEM.index)
 			{
@@ -315,7 +316,9 @@ public class UIDraggablePanel3 : UIScrollView
             RefreshValueAll();
         }
 
-		// Needs the dummies from an earlier setup.
+		// Needs the dummies from an earlier setup; before the setup coroutine has run it sets the
+		// bounds itself.
+		if (null == m_FirstDummy) return;
 		mCalculatedBounds = true;
 		mBounds = CalculateRelativeWidgetBounds(mTrans, m_FirstDummy.transform, m_LastDummy.transform);
 		
@@ -328,16 +331,19 @@ public class UIDraggablePanel3 : UIScrollView
 	public void RefreshValueAll()
 	{
 		int position = 0;
+		// Rows start no later than count minus rows, so a list that shrank below them ends on its
+		// last entry.
+		int first = Mathf.Min(FIRST_ITEM.index, m_CountContents - m_LinkedListContents.Count);
 		foreach (GridContents item in m_LinkedListContents)
 		{
 			// Rows past the end get index 0 and are not filled. position only advances for filled
 			// rows.
-			if (m_CountContents <= FIRST_ITEM.index + position)
+			if (m_CountContents <= first + position)
 			{
 				item.index = 0;
 				continue;
 			}
-			m_delegateSetContents(item, FIRST_ITEM.index + position++);
+			m_delegateSetContents(item, first + position++);
 		}
 		UpdatePosition();
 	}
@@ -346,7 +352,7 @@ public class UIDraggablePanel3 : UIScrollView
 	{
 		m_CountContents = count;
 		
-		// Shrinking drops rows from the end. Rows are only added while the new count is below
+		// Shrinking drops rows from the end. Rows are added until the pool holds the whole list or
 		// m_ViewSize + m_CountRevision.
 		if (m_CountContents < m_LinkedListContents.Count)
 		{
@@ -356,9 +362,9 @@ public class UIDraggablePanel3 : UIScrollView
 				RemoveLast();
 			}
 		}
-		else if (m_CountContents > m_LinkedListContents.Count && count < (m_ViewSize + m_CountRevision))
+		else if (m_CountContents > m_LinkedListContents.Count && m_LinkedListContents.Count < (m_ViewSize + m_CountRevision))
 		{
-			int addCount = m_CountContents - m_LinkedListContents.Count;
+			int addCount = Mathf.Min(m_CountContents, m_ViewSize + m_CountRevision) - m_LinkedListContents.Count;
 			for (int i = 0; i < addCount; ++i)
 			{
 				AddLast();

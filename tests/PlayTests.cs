@@ -35,10 +35,19 @@ public class PlayTests
 		{
 			game.Click("Game_Main/Main_Menu/Start_Btn_Open");
 			Assert.True(game.Shown(Play + "Game_Play"));
+			// More than 700 short presses, each a segment of the tamper check.
+			for (int i = 0; i < 701; i++)
+			{
+				game.Do("release " + Game.Root + Play + "Game_Play/Touch_Area");
+				game.Wait(0.02f);
+				game.Do("press " + Game.Root + Play + "Game_Play/Touch_Area");
+				game.Wait(0.02f);
+			}
 			game.PlayUntilOver(dance: true);
 			Assert.Equal(GlobalVars.GAMEOVER1, GlobalVars.GAME_STATUS);
 			game.Wait(8f);
 			Assert.Equal(GlobalVars.GAMESCORE, GlobalVars.GAME_STATUS);
+			game.Wait(2f);
 			int best = game.Pref("User_Best_Score");
 			Assert.True(best >= 1);
 			Assert.Equal(best.ToString(), game.Label(Play + "Game_Score/Score_Label"));

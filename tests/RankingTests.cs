@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using UnityEngine;
@@ -111,21 +112,35 @@ public class RankingTests
 		}
 	}
 
-	[Fact]
-	public void WorldRanking_NewerServerVersionOffersTheStore()
+	/// <summary>A device whose language writes a comma as the decimal mark, and a server that
+	/// sends no version, log in as usual.</summary>
+	[Theory]
+	[InlineData("9.0", "", true)]
+	[InlineData("2.05", "de-DE", false)]
+	[InlineData("", "", false)]
+	public void WorldRanking_NewerServerVersionOffersTheStore(string version, string language, bool offered)
 	{
-		using (var game = new Game(server: true))
+		CultureInfo before = CultureInfo.CurrentCulture;
+		try
 		{
-			game.Server.settings.ver_android = "9.0";
-			OtherPlayer(game, "철수", 0);
-			PlayerPrefs.SetString("User_Account_Id", "dev-철수");
-			Enter(game);
-			Assert.Equal("새로운 버전 알림!!", game.Label("Popup_Game2(Clone)/Contents/title_label"));
-			game.Click("Popup_Game2(Clone)/Contents/btn2");
-			game.Wait(0.1f);
-			Assert.True(game.Printed("[url] market://details?id=com.example.dance"));
-			Assert.True(Screen.width > Screen.height);
+			using (var game = new Game(server: true))
+			{
+				game.Server.settings.ver_android = version;
+				OtherPlayer(game, "철수", 0);
+				PlayerPrefs.SetString("User_Account_Id", "dev-철수");
+				CultureInfo.CurrentCulture = new CultureInfo(language);
+				Enter(game);
+				Assert.Equal(offered, game.Object("Popup_Game2(Clone)") != null);
+				Assert.Equal(offered ? "" : "철수", game.Label(Center + "Profile_Label1"));
+				if (!offered) return;
+				Assert.Equal("새로운 버전 알림!!", game.Label("Popup_Game2(Clone)/Contents/title_label"));
+				game.Click("Popup_Game2(Clone)/Contents/btn2");
+				game.Wait(0.1f);
+				Assert.True(game.Printed("[url] market://details?id=com.example.dance"));
+				Assert.True(Screen.width > Screen.height);
+			}
 		}
+		finally { CultureInfo.CurrentCulture = before; }
 	}
 
 	[Fact]
