@@ -101,7 +101,7 @@ public class GameHttpResult_Scr : MonoBehaviour
       // flight at a time.
       switch (GlobalVars.Http_Status)
       {
-        case 10: //로그인처리
+        case GlobalVars.Data_Login: //로그인처리
           GameMgr.instance.gamesave_information();
 
           #region "사용자 정보 가져 오기"
@@ -295,12 +295,12 @@ public class GameHttpResult_Scr : MonoBehaviour
           Profile_Image_Load();
 
           break;
-        case 11: //닉네임 중복처리
+        case GlobalVars.Data_User_Register: //닉네임 중복처리
           // After a nickname is registered, the login runs again so that the profile fields and
           // the panel are filled from the server.
           Rank_Center_Login_Http();
           break;
-        case 12: //사진삽입시
+        case GlobalVars.Data_Profile_Update_Reg: //사진삽입시
           #region "사용자 정보 가져 오기"
           if (result["user_login"] != null)
           {
@@ -322,7 +322,7 @@ public class GameHttpResult_Scr : MonoBehaviour
           GameMgr.instance.Popup1(true, false, false, false, "사진이 등록되었습니다.");
 
           break;
-        case 13: //사진삭제시
+        case GlobalVars.Data_Profile_Update_Del: //사진삭제시
           // The image paths are cleared before the default picture is shown, so a later
           // Profile_Image_Load also falls back to the default.
           p_image = string.Empty;
@@ -333,7 +333,7 @@ public class GameHttpResult_Scr : MonoBehaviour
           GameMgr.instance.Popup1(true, false, false, false, "사진이 삭제되었습니다.");
 
           break;
-        case 14: //신규등록및 점수갱신
+        case GlobalVars.Data_Score_Reg: //신규등록및 점수갱신
           //자동저장 마킹제거
           PlayerPrefs.SetInt("User_Reg_Score_Chk", 0);
           GameMgr.instance.gamesave_information();
@@ -342,7 +342,7 @@ public class GameHttpResult_Scr : MonoBehaviour
           GameMgr.instance.Popup2(true, false, false, false, "자동 등록", "월드랭킹에 점수가 등록 되었습니다.");
 
           break;
-        case 15: //월드랭킹-월간순위 15
+        case GlobalVars.Data_World_Rank_List: //월드랭킹-월간순위 15
 
           List<world_rank_entry> world_rank_List = new List<world_rank_entry>();
           if (result["world_rank_list"] != null)
@@ -395,7 +395,7 @@ public class GameHttpResult_Scr : MonoBehaviour
           Rank_Manager.instance.Initialize();
 
           break;
-        case 16: //사용자항목 중 한개만 가져오기 - 월간순위 16
+        case GlobalVars.Data_World_My_Rank: //사용자항목 중 한개만 가져오기 - 월간순위 16
           if (result["world_my_rank"] != null)
           {
             if (result["world_my_rank"]["p_rank"] != null)
@@ -434,7 +434,7 @@ public class GameHttpResult_Scr : MonoBehaviour
           // when the player has no rank.
           http_myrank_chk = true; //데이터로드
           break;
-        case 17: //17-월간순위 명예의 전당 만들기
+        case GlobalVars.Data_World_Fame_List: //17-월간순위 명예의 전당 만들기
           List<world_fame_entry> world_fame_List = new List<world_fame_entry>();
 
           if (result["world_fame_list"] != null)
@@ -521,7 +521,7 @@ public class GameHttpResult_Scr : MonoBehaviour
           }
           Fame_Manager.instance.Initialize();
           break;
-        case 18: //베스트 리스트
+        case GlobalVars.Data_World_Best_List: //베스트 리스트
           List<world_best_entry> world_best_List = new List<world_best_entry>();
           if (result["world_best_list"] != null)
           {
@@ -577,7 +577,7 @@ public class GameHttpResult_Scr : MonoBehaviour
 
           http_best_list_chk = true; //데이터 로드
           break;
-        case 19: //HELP 리스트
+        case GlobalVars.Data_World_Help_List: //HELP 리스트
           List<world_adv_entry> world_adv_List = new List<world_adv_entry>();
           if (result["world_adv_list"] != null)
           {
@@ -666,7 +666,7 @@ public class GameHttpResult_Scr : MonoBehaviour
       SimpleJSON.JSONNode result = SimpleJSON.JSON.Parse(GameMgr.instance.ResultJson_Data);
       switch (GlobalVars.Http_Status)
       {
-        case 10: //로그인처리실패시
+        case GlobalVars.Data_Login: //로그인처리실패시
 
           //신규아이디 처리
           GlobalVars.Gpopup_num = 10;
@@ -674,20 +674,20 @@ public class GameHttpResult_Scr : MonoBehaviour
           // starts registration.
           GameMgr.instance.Popup3(true, true, true, true, false, "닉네임 입력", string.Empty);
           break;
-        case 11: //닉네임 중복처리
+        case GlobalVars.Data_User_Register: //닉네임 중복처리
           //토스트메세지
           GlobalVars.Gtoast_num = 1; //데이터 입력값 오류
           GameMgr.instance.Toast1(true, true, false, false, "동일한 닉네임이 있습니다.");
           break;
-        case 12: //사진삽입시 실패
+        case GlobalVars.Data_Profile_Update_Reg: //사진삽입시 실패
           //메세지처리
           GameMgr.instance.Popup1(true, false, false, false, "사진 등록이 실패 되었습니다.");
           break;
-        case 13: //사진삭제시 실패
+        case GlobalVars.Data_Profile_Update_Del: //사진삭제시 실패
           //메세지처리
           GameMgr.instance.Popup1(true, false, false, false, "사진 삭제가 실패 되었습니다.");
           break;
-        case 14: //신규등록및 점수갱신시 실패
+        case GlobalVars.Data_Score_Reg: //신규등록및 점수갱신시 실패
           // A result of -2 means the server already holds a higher score, so the auto-save mark is
           // cleared just as on success. Any other failure keeps the mark and asks the player to
           // reset.
@@ -707,21 +707,21 @@ public class GameHttpResult_Scr : MonoBehaviour
             GameMgr.instance.Popup2(true, false, false, false, "DB파일 손상", "점수를 다시 초기화 해주세요.");
           }
           break;
-        case 15: //월드랭킹-월간순위 15
+        case GlobalVars.Data_World_Rank_List: //월드랭킹-월간순위 15
           GameMgr.instance.Popup1(true, false, false, false, "데이터를 불러오지 못했습니다.");
           break;
-        case 16: //사용자항목 중 한개만 가져오기 - 월간순위 16
+        case GlobalVars.Data_World_My_Rank: //사용자항목 중 한개만 가져오기 - 월간순위 16
           http_myrank_chk = true; //데이터로드
           GameMgr.instance.Popup2(true, false, false, false, "나의 순위", "점수가 등록되지 않았습니다.");
           break;
-        case 17: //월드랭킹-명예의 전당 만들기 17
+        case GlobalVars.Data_World_Fame_List: //월드랭킹-명예의 전당 만들기 17
           GameMgr.instance.Popup1(true, false, false, false, "데이터를 불러오지 못했습니다.");
           break;
-        case 18: //베스트 리스트 18
+        case GlobalVars.Data_World_Best_List: //베스트 리스트 18
           http_best_list_chk = true; //데이터 로드
           GameMgr.instance.Popup1(true, false, false, false, "데이터를 불러오지 못했습니다.");
           break;
-        case 19: //HELP 리스트
+        case GlobalVars.Data_World_Help_List: //HELP 리스트
           GameMgr.instance.Popup1(true, false, false, false, "데이터를 불러오지 못했습니다.");
           break;
         default:
@@ -786,7 +786,7 @@ public class GameHttpResult_Scr : MonoBehaviour
     wwwform.AddField("p_device_id", GlobalVars.Gaccount_id);
     // The status must be set before the request is sent, because the result handlers dispatch on
     // it.
-    GlobalVars.Http_Status = 10; //로긴처리
+    GlobalVars.Http_Status = GlobalVars.Data_Login; //로긴처리
     GameMgr.instance.GetHttpRequest_Data(1, GlobalVars.Gweburl + "user_login.php", wwwform, false);
 
     #endregion
@@ -806,7 +806,7 @@ public class GameHttpResult_Scr : MonoBehaviour
     wwwform.AddField("p_game_type", GlobalVars.Ggame_type);
     wwwform.AddField("p_device_type", GlobalVars.Gdevice_type);
     // Success (status 11) triggers a fresh login; failure means the nickname is already taken.
-    GlobalVars.Http_Status = 11; //닉네임 등록처리
+    GlobalVars.Http_Status = GlobalVars.Data_User_Register; //닉네임 등록처리
     GameMgr.instance.GetHttpRequest_Data(1, GlobalVars.Gweburl + "user_reg.php", wwwform, false);
 
     #endregion
@@ -826,7 +826,7 @@ public class GameHttpResult_Scr : MonoBehaviour
 
       wwwform.AddField("p_device_id", p_device_id);
       wwwform.AddField("p_photo", "profile_image.png");
-      GlobalVars.Http_Status = 12; //사진 등록처리
+      GlobalVars.Http_Status = GlobalVars.Data_Profile_Update_Reg; //사진 등록처리
       // The last argument is true only on this upload path. The deletion request below sends the
       // same form with an empty p_photo and false.
       GameMgr.instance.GetHttpRequest_Data(2, GlobalVars.Gweburl + "profile_update.php", wwwform, true);
@@ -842,7 +842,7 @@ public class GameHttpResult_Scr : MonoBehaviour
       wwwform.AddField("p_device_id", p_device_id);
       wwwform.AddField("p_photo", string.Empty);
       // An empty p_photo, sent under status 13, is what marks this request as a deletion.
-      GlobalVars.Http_Status = 13; //사진 삭제처리
+      GlobalVars.Http_Status = GlobalVars.Data_Profile_Update_Del; //사진 삭제처리
       GameMgr.instance.GetHttpRequest_Data(2, GlobalVars.Gweburl + "profile_update.php", wwwform, false);
 
     }
@@ -872,7 +872,7 @@ public class GameHttpResult_Scr : MonoBehaviour
     wwwform.AddField("p_game_ver", GlobalVars.Guser_score_List[0].p_game_ver);
     wwwform.AddField("p_score_date", GlobalVars.Guser_score_List[0].p_ndate_value);
     wwwform.AddField("p_device_type", GlobalVars.Gdevice_type);
-    GlobalVars.Http_Status = 14; //최종 점수 등록
+    GlobalVars.Http_Status = GlobalVars.Data_Score_Reg; //최종 점수 등록
     GameMgr.instance.GetHttpRequest_Data(1, GlobalVars.Gweburl + "rank_reg.php", wwwform, false);
 
   }
@@ -890,7 +890,7 @@ public class GameHttpResult_Scr : MonoBehaviour
     GlobalVars.Gworld_rank_List.Clear();
     Rank_Manager.instance.Initialize();
 
-    GlobalVars.Http_Status = 15; //월드랭킹 리스트
+    GlobalVars.Http_Status = GlobalVars.Data_World_Rank_List; //월드랭킹 리스트
     GameMgr.instance.GetHttpRequest_Data(0, GlobalVars.Gweburl + "world_rank_list.php", null, false);
   }
 
@@ -911,7 +911,7 @@ public class GameHttpResult_Scr : MonoBehaviour
 
     WWWForm wwwform = new WWWForm();
     wwwform.AddField("p_device_id", GlobalVars.Gaccount_id);
-    GlobalVars.Http_Status = 16; //나의 월간순위
+    GlobalVars.Http_Status = GlobalVars.Data_World_My_Rank; //나의 월간순위
     GameMgr.instance.GetHttpRequest_Data(1, GlobalVars.Gweburl + "world_my_rank.php", wwwform, false);
   }
 
@@ -926,7 +926,7 @@ public class GameHttpResult_Scr : MonoBehaviour
     GlobalVars.Gworld_fame_List.Clear();
     Fame_Manager.instance.Initialize();
 
-    GlobalVars.Http_Status = 17; //월드랭킹-명예의 전당 만들기
+    GlobalVars.Http_Status = GlobalVars.Data_World_Fame_List; //월드랭킹-명예의 전당 만들기
     GameMgr.instance.GetHttpRequest_Data(0, GlobalVars.Gweburl + "world_fame_list.php", null, false);
   }
 
@@ -938,7 +938,7 @@ public class GameHttpResult_Scr : MonoBehaviour
     GlobalVars.Gworld_best_List.Clear();
     Best_Manager.instance.Initialize();
 
-    GlobalVars.Http_Status = 18; //월드랭킹 베스트 리스트
+    GlobalVars.Http_Status = GlobalVars.Data_World_Best_List; //월드랭킹 베스트 리스트
     GameMgr.instance.GetHttpRequest_Data(0, GlobalVars.Gweburl + "world_best_list.php", null, false);
   }
 
@@ -950,7 +950,7 @@ public class GameHttpResult_Scr : MonoBehaviour
     GlobalVars.Gworld_adv_List.Clear();
     Help_Manager.instance.Initialize();
 
-    GlobalVars.Http_Status = 19; //월드랭킹 Help 리스트
+    GlobalVars.Http_Status = GlobalVars.Data_World_Help_List; //월드랭킹 Help 리스트
     GameMgr.instance.GetHttpRequest_Data(0, GlobalVars.Gweburl + "world_adv_list.php", null, false);
   }
 

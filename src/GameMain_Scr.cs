@@ -323,7 +323,7 @@ public class GameMain_Scr : MonoBehaviour {
 		GameMgr.instance.System_Backkey_delete();
 		
 		// The status is reset before the play scene is reinitialised.
-		GlobalVars.GAME_STATUS = 0;
+		GlobalVars.GAME_STATUS = GlobalVars.READY;
 		GamePlay_Scr.instance.GamePlay_Scene_Init();
 		PrefabMain.transform.FindChild("Main_Menu").gameObject.SetActive(true);
 		PrefabMain.transform.FindChild("Game_Start").gameObject.SetActive(false);
@@ -436,7 +436,7 @@ public class GameMain_Scr : MonoBehaviour {
 		GameMgr.instance.System_Backkey_delete();
 		GameMgr.instance.System_Backkey_insert(4);
 		
-		GlobalVars.GAME_STATUS = 0;
+		GlobalVars.GAME_STATUS = GlobalVars.READY;
 		GamePlay_Scr.instance.GamePlay_Scene_Init();
 		Info_Tap_Btn_Open();
 		PrefabMain.transform.FindChild("Game_Start").gameObject.SetActive(false);
@@ -452,7 +452,7 @@ public class GameMain_Scr : MonoBehaviour {
 		GameMgr.instance.System_Backkey_delete();
 		GameMgr.instance.System_Backkey_insert(2);
 		
-		GlobalVars.GAME_STATUS = 0;
+		GlobalVars.GAME_STATUS = GlobalVars.READY;
 		GamePlay_Scr.instance.GamePlay_Scene_Init();
 		GamePlay_Scr.instance.GameStart();	
 		Banner_Destroy();

@@ -169,7 +169,7 @@ public class GamePlay_Scr : MonoBehaviour
     {
         GamePlay_Scene_Init();
         InitGame();
-        GlobalVars.GAME_STATUS = 1;
+        GlobalVars.GAME_STATUS = GlobalVars.PROCESS;
     }
 
     /// <summary>
@@ -188,7 +188,7 @@ public class GamePlay_Scr : MonoBehaviour
         first_game_time = (long)(GlobalVars.GetCurrentMilliseconds() / 1000);
         total_game_time = 0;
 
-        GlobalVars.GAME_STATUS = 1;
+        GlobalVars.GAME_STATUS = GlobalVars.PROCESS;
 
         if (this.Game_Effect_Sound[5].GetComponent<AudioSource>().isPlaying == false)
         {
@@ -813,7 +813,7 @@ public class GamePlay_Scr : MonoBehaviour
         createBanner_chk1 = false;
         createBanner_chk2 = false;
 
-        GlobalVars.GAME_STATUS = 2;
+        GlobalVars.GAME_STATUS = GlobalVars.GAMEOVER1;
         // Makes the next GameOver tick run its one-time setup.
         gameover_first_chk = false;
     }
@@ -838,7 +838,7 @@ public class GamePlay_Scr : MonoBehaviour
         createBanner_chk1 = false;
         createBanner_chk2 = false;
 
-        GlobalVars.GAME_STATUS = 3;
+        GlobalVars.GAME_STATUS = GlobalVars.GAMEOVER2;
         gameover_first_chk = false;
 
     }
@@ -947,7 +947,7 @@ public class GamePlay_Scr : MonoBehaviour
             if (gameover_time_cnt >= gameover_last_time + 20) //두번째 item3 게임오버
             {
                 gamescore_first_chk = false;
-                GlobalVars.GAME_STATUS = 5;
+                GlobalVars.GAME_STATUS = GlobalVars.GAMESCORE;
             }
         }
         else
@@ -977,7 +977,7 @@ public class GamePlay_Scr : MonoBehaviour
                 }
 
                 gamescore_first_chk = false;
-                GlobalVars.GAME_STATUS = 5;
+                GlobalVars.GAME_STATUS = GlobalVars.GAMESCORE;
             }
         }
     }
@@ -1041,7 +1041,7 @@ public class GamePlay_Scr : MonoBehaviour
             }
 
             gamescore_first_chk = false;
-            GlobalVars.GAME_STATUS = 5;
+            GlobalVars.GAME_STATUS = GlobalVars.GAMESCORE;
         }
     }
 
@@ -1221,24 +1221,24 @@ public class GamePlay_Scr : MonoBehaviour
         switch (GlobalVars.GAME_STATUS)
         {
         
-            case 0:
+            case GlobalVars.READY:
                 break;
-            case 1:
+            case GlobalVars.PROCESS:
                 // Process can call StopGame1 or StopGame2. Teacher_Move and DrawAll still run once
                 // more in that tick, and the new status takes effect from the next tick.
                 Process();
                 Teacher_Move();
                 DrawAll();
                 break;
-            case 2:
+            case GlobalVars.GAMEOVER1:
                 GameOver1();
                 break;
-            case 3:
+            case GlobalVars.GAMEOVER2:
                 GameOver2();
                 break;
-            case 4:
+            case GlobalVars.RESTART:
                 break;
-            case 5:
+            case GlobalVars.GAMESCORE:
                 GameScore();
                 break;
         }

@@ -93,7 +93,7 @@ public static class GlobalVars {
 	/// <summary>
 	/// Holds one of READY through GAMESCORE declared at the top.
 	/// </summary>
-	public static int GAME_STATUS = 0;   /* 전체 게임 PLAYING 상태 */
+	public static int GAME_STATUS = READY;   /* 전체 게임 PLAYING 상태 */
 
 
 	/* 서버 상태 ( 0 :해당명령 실행중임 , 1 : 해당명령 완료됨 ) */
