@@ -14,8 +14,7 @@ public class ExitTnkHandler : TnkAd.EventHandler
         // Only close type 2 ends the process; any other type leaves the game running.
         if (type.Equals(2))
         { //게시물 XXX
-                System.Diagnostics.Process p = System.Diagnostics.Process.GetCurrentProcess();
-                p.Kill();
+                System.Diagnostics.Process.GetCurrentProcess().Kill();
                 Application.Quit();
         }
         else

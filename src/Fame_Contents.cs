@@ -21,8 +21,8 @@ public class Fame_Contents : GeneralContents {
 			// and its button is disabled.
 			if(GameHttpResult_Scr.instance.http_fame_null_chk)
 			{
-				// The -1 and +1 cancel out, so cnt is the current month number; March gives 3.
-				cnt = int.Parse(System.DateTime.Now.ToString("MM")) -1 + 1;
+				// cnt is the current month number; March gives 3.
+				cnt = int.Parse(System.DateTime.Now.ToString("MM"));
 
 				Fame_Prefeb.transform.FindChild ("Label1").GetComponent <UILabel>().text = string.Empty;
 				Fame_Prefeb.transform.FindChild ("Label2").GetComponent <UILabel>().text = string.Empty;

@@ -87,16 +87,16 @@ public class Fame_Manager : MonoBehaviour {
 			// Passes the title plus five lines for ranks 1 to 5, all taken from the same fame
 			// entry.
 			WorldRank_Scr.instance.World_Fame_Popup_Open (
-				GlobalVars.Gworld_fame_List [(int)index].p_year + "년 " + GlobalVars.Gworld_fame_List [(int)index].p_month　+　"월 Top5",
-				"1위 " + GlobalVars.Gworld_fame_List [(int)index].p_first_nick　+　"님 "+　GlobalVars.Gworld_fame_List [(int)index].p_first_score +　"점" ,
+				GlobalVars.Gworld_fame_List [index].p_year + "년 " + GlobalVars.Gworld_fame_List [index].p_month　+　"월 Top5",
+				"1위 " + GlobalVars.Gworld_fame_List [index].p_first_nick　+　"님 "+　GlobalVars.Gworld_fame_List [index].p_first_score +　"점" ,
 				
-				"2위 " + GlobalVars.Gworld_fame_List [(int)index].p_second_nick	+　"님 " + GlobalVars.Gworld_fame_List [(int)index].p_second_score + "점",
+				"2위 " + GlobalVars.Gworld_fame_List [index].p_second_nick	+　"님 " + GlobalVars.Gworld_fame_List [index].p_second_score + "점",
 				
-				"3위 " + GlobalVars.Gworld_fame_List [(int)index].p_third_nick +　"님 " + GlobalVars.Gworld_fame_List [(int)index].p_third_score + "점",
+				"3위 " + GlobalVars.Gworld_fame_List [index].p_third_nick +　"님 " + GlobalVars.Gworld_fame_List [index].p_third_score + "점",
 				
-				"4위 " + GlobalVars.Gworld_fame_List [(int)index].p_fourth_nick　+　"님 " + GlobalVars.Gworld_fame_List [(int)index].p_fourth_score + "점",
+				"4위 " + GlobalVars.Gworld_fame_List [index].p_fourth_nick　+　"님 " + GlobalVars.Gworld_fame_List [index].p_fourth_score + "점",
 				
-				"5위 " + GlobalVars.Gworld_fame_List [(int)index].p_fifth_nick +　"님 "　+　GlobalVars.Gworld_fame_List [(int)index].p_fifth_score + "점");
+				"5위 " + GlobalVars.Gworld_fame_List [index].p_fifth_nick +　"님 "　+　GlobalVars.Gworld_fame_List [index].p_fifth_score + "점");
 		}
 			
 	}

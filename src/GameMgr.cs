@@ -1148,7 +1148,7 @@ public class GameMgr : MonoBehaviour {
 		}
 	}
 #endregion
-#region Methods - Pictire
+#region Methods - Picture
 	/// <summary>
 	/// Always rotated -90 degrees. There is no orientation flag here.
 	/// </summary>

@@ -37,7 +37,7 @@ public class Popup_Scr : MonoBehaviour {
 				} 
 				else
 				{
-					GameHttpResult_Scr.instance.Rank_Center_Register_Http(""+nickname.text);
+					GameHttpResult_Scr.instance.Rank_Center_Register_Http(nickname.text);
 				}
 				break;
 			case 11://점수 갱신

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Jobs 5-11: the info screen, medal conversion, score reset, the shop, free charge, the
-/// rewarded video and help; then the rules they rest on.</summary>
+/// <summary>The info screen, medal conversion, score reset, the shop, free charge, the rewarded
+/// video and help; then the rules they rest on.</summary>
 public class InfoTests
 {
 	const string Info = "Game_Main/Game_Info/";

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 21: the inventory example scripts, on their example view.</summary>
+/// <summary>The inventory example scripts, on their example view.</summary>
 public class InventoryTests
 {
 	static readonly string View = Path.Combine(Path.GetDirectoryName(typeof(InventoryTests).Assembly.Location), "../../../../examples/Inventory.view");

@@ -4,8 +4,8 @@ using Prime31;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-4, 15, 18 and 19: the title, a round of play, items, the bonus, the back key,
-/// saved progress and screen fitting.</summary>
+/// <summary>The title, a round of play, items, the bonus, the back key, saved progress and screen
+/// fitting.</summary>
 public class PlayTests
 {
 	const string Play = "Game_Main/Game_Start/";

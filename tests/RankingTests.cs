@@ -5,7 +5,7 @@ using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 12-14, 16 and 17: the world ranking area against the server stand-in.</summary>
+/// <summary>The world ranking area against the server stand-in.</summary>
 public class RankingTests
 {
 	const string Center = "World_Rank/Rank_Center/";

@@ -5,7 +5,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on: the score board's medal bands and score checks, the medal
+/// <summary>The rules the screens rest on: the score board's medal bands and score checks, the medal
 /// guard, the back-key stack, the server answers' branches and the lists' index guards.</summary>
 public class RuleTests
 {
